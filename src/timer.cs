@@ -57,10 +57,6 @@ public class timer : MonoBehaviour {
 
         {
 
-            // Lowers the stored target by one every second, so the shown time drops by about two
-            // seconds per real second.
-            remainingtime--;
-
             PlayerPrefs.SetInt("remainingtime", remainingtime);
 
             // Clamped at zero so a past target shows 00:00 instead of a negative time.
