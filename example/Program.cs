@@ -18,8 +18,9 @@ static class Program
     static bool quit;
     static Dictionary<string, string> screen = new Dictionary<string, string>();
 
-    static void Main()
+    static void Main(string[] args)
     {
+        if (args.Length > 0) Scenes.growSeconds = int.Parse(args[0]);
         Scenes.Register();
         Application.quitting += () => quit = true;
         SceneManager.LoadScene("Splash");

@@ -9,6 +9,9 @@ using UnityStandardAssets.CrossPlatformInput;
 
 public static class Scenes
 {
+    // The plants' RegenInterval in seconds, where the start is given one; else the script's own.
+    public static int? growSeconds;
+
     public static void Register()
     {
         SceneManager.scenes["Splash"] = Splash;
@@ -60,7 +63,9 @@ public static class Scenes
         return Enumerable.Range(0, count).Select(i =>
         {
             var plant = Make(name, false);
-            plant.AddComponent<energyBarValue>().nextlifetime = plant.AddComponent<TextMesh>();
+            var bar = plant.AddComponent<energyBarValue>();
+            bar.nextlifetime = plant.AddComponent<TextMesh>();
+            bar.RegenInterval = growSeconds ?? bar.RegenInterval;
             return plant;
         }).ToArray();
     }
