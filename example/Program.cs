@@ -86,9 +86,10 @@ static class Program
         foreach (var same in Engine.objects.GroupBy(o => o.name))
         {
             int n = 0;
+            bool many = same.Count() > 1;
             foreach (var o in same)
             {
-                var label = same.Count() > 1 ? o.name + "#" + n++ : o.name;
+                var label = many ? o.name + "#" + n++ : o.name;
                 s[label] = o.activeSelf ? "shown" : "hidden";
                 var text = o.GetComponent<Text>();
                 if (text != null) s[label + ":"] = text.text;

@@ -97,9 +97,9 @@ public static class Scenes
         dressing.nextbtn = Make("nextbtn");
         dressing.previousbtn = Make("previousbtn", false);
         dressing.unlockedbtn = Make("unlockedbtn", false);
-        dressing.beard = Objects("beard", 8, false);
-        dressing.hair = Objects("hair", 9, false);
-        dressing.hats = Objects("hats", 7, false);
+        dressing.beard = Objects("beard", 8);
+        dressing.hair = Objects("hair", 9);
+        dressing.hats = Objects("hats", 7);
         dressing.beard_prizes = new[] { 0, 50, 100, 150, 200, 250, 300, 350 };
         dressing.hair_prizes = new[] { 0, 40, 80, 120, 160, 200, 240, 280, 320 };
         dressing.hats_prizes = new[] { 0, 60, 120, 180, 240, 300, 360 };
