@@ -79,7 +79,7 @@ static class Program
     }
 
     // What the player sees: each object shown or hidden, its text, colour, slider value, light,
-    // place and heading, the image effects' values and the skybox.
+    // place (while shown) and heading, the image effects' values and the skybox.
     static Dictionary<string, string> Screen()
     {
         var s = new Dictionary<string, string> { ["scene"] = Engine.scene, ["skybox"] = RenderSettings.skybox?.name ?? "" };
@@ -100,7 +100,7 @@ static class Program
                 if (slider != null) s[label + ".value"] = slider.value.ToString("0.##", CultureInfo.InvariantCulture);
                 var light = o.GetComponent<Light>();
                 if (light != null) s[label + ".intensity"] = light.intensity.ToString("0.##", CultureInfo.InvariantCulture);
-                if (!o.transform.position.Equals(default(Vector3))) s[label + ".position"] = o.transform.position.ToString();
+                if (o.activeSelf && !o.transform.position.Equals(default(Vector3))) s[label + ".position"] = o.transform.position.ToString();
                 if (!o.transform.rotation.Equals(default(Quaternion))) s[label + ".heading"] = o.transform.rotation.eulerAngles.y.ToString("0", CultureInfo.InvariantCulture);
                 foreach (var effect in o.components.OfType<ImageEffectBase>())
                 {

@@ -63,6 +63,7 @@ public static class Scenes
         return Enumerable.Range(0, count).Select(i =>
         {
             var plant = Make(name, false);
+            plant.transform.position = new Vector3(i, 0, 0);
             var bar = plant.AddComponent<energyBarValue>();
             bar.nextlifetime = plant.AddComponent<TextMesh>();
             bar.RegenInterval = growSeconds ?? bar.RegenInterval;

@@ -465,6 +465,7 @@ public class GamePlay : MonoBehaviour {
 		if(PlayerPrefs.GetInt("watermelon")>=1)PlayerPrefs.SetInt("watermelon",PlayerPrefs.GetInt("watermelon")-1);
 		if(PlayerPrefs.GetInt("cabbage")>=1)PlayerPrefs.SetInt("cabbage",PlayerPrefs.GetInt("cabbage")-1);
 		if(PlayerPrefs.GetInt("carrot")>=1)PlayerPrefs.SetInt("carrot",PlayerPrefs.GetInt("carrot")-1);
+		UpdateBagPack();
 
 
 

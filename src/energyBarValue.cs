@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// Single refillable life on a wall-clock timer. Lives and the next refill time (Unix seconds)
-/// persist in PlayerPrefs, so the wait continues across sessions.
+/// persist in PlayerPrefs under keys of this plot's own, so the wait continues across sessions.
 /// </summary>
 public class energyBarValue: MonoBehaviour
 {
@@ -31,8 +31,11 @@ public class energyBarValue: MonoBehaviour
 
     public TextMesh nextlifetime;
     string timeString;
+    // The crop's name and the plot's place, so each plant keeps its own lives and nextLife.
+    string key;
     void Awake()
     {
+        key = gameObject.name + transform.position;
         if (instance == null)
         {
             instance = this;
@@ -41,8 +44,8 @@ public class energyBarValue: MonoBehaviour
     }
     void Start()
     {
-        lives = PlayerPrefs.GetInt("lives", maxLives);
-        nextLife = PlayerPrefs.GetInt("nextLife");
+        lives = PlayerPrefs.GetInt(key + "lives", maxLives);
+        nextLife = PlayerPrefs.GetInt(key + "nextLife");
         InvokeRepeating("Regenerate", 1.0f, 1.0f);
        
         InvokeRepeating("Regenerate", 1.0f, 1.0f);
@@ -52,8 +55,10 @@ public class energyBarValue: MonoBehaviour
     }
     private void OnEnable()
     {
-        // OnEnable runs before Start, so this spends the initial field life and saves nextLife and
-        // lives, which Start then reads back.
+        // OnEnable runs before Start, so this reads the saved lives and nextLife first: a wait under
+        // way goes on, and only a full plant spends its life and saves them, which Start reads back.
+        lives = PlayerPrefs.GetInt(key + "lives", maxLives);
+        nextLife = PlayerPrefs.GetInt(key + "nextLife");
         SubtractLife(1);
     }
     public void Update()
@@ -99,7 +104,7 @@ public class energyBarValue: MonoBehaviour
             // Advances from the previous target, not from now, so the schedule stays anchored to
             // when the life was spent.
             nextLife = nextLife + RegenInterval;
-            PlayerPrefs.SetInt("nextLife", nextLife);
+            PlayerPrefs.SetInt(key + "nextLife", nextLife);
            
         }
     }
@@ -109,7 +114,7 @@ public class energyBarValue: MonoBehaviour
         if (lives < maxLives)
         {
             lives++;
-            PlayerPrefs.SetInt("lives", lives);
+            PlayerPrefs.SetInt(key + "lives", lives);
             print("pak gya hy");
             // The object name must match exactly. A match deactivates this object and adds one to
             // that produce count.
@@ -169,7 +174,7 @@ public class energyBarValue: MonoBehaviour
             {
                 nextLife = UnixTimestamp() + RegenInterval;
             }
-            PlayerPrefs.SetInt("nextLife", nextLife);
+            PlayerPrefs.SetInt(key + "nextLife", nextLife);
 
             lives = lives - livesToMinus;
             // Clamped at zero. When already empty, the method returns false without changing
@@ -178,7 +183,7 @@ public class energyBarValue: MonoBehaviour
             {
                 lives = 0;
             }
-            PlayerPrefs.SetInt("lives", lives);
+            PlayerPrefs.SetInt(key + "lives", lives);
             Debug.Log(lives);
             return true;
 

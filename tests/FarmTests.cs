@@ -190,6 +190,14 @@ public class FarmTests : Play
         Assert.Equal("1", Text("GamePlay.watermelon_txt"));
         Assert.True(pumpkin.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("pumpkin"));
+        // A new session: that plot's plant, bought again, goes on with its own saved wait.
+        GamePlay.pumpkincounter = 0;
+        Load("GamePlay");
+        pumpkin = All("Pumpkin")[0];
+        pumpkin.GetComponent<energyBarValue>().RegenInterval = 900;
+        Click("GamePlay", "BuyVegetables", "pumpkin");
+        Step(0.1f);
+        Assert.Matches("^(10:00|09:59)$", pumpkin.GetComponent<TextMesh>().text);
     }
 
     [Fact]
