@@ -56,7 +56,7 @@ public class GamePlay : MonoBehaviour {
 	void Start () {
       // Fades the light in over about ten seconds: 0.02 added every 0.2s reaches 1 after 50 steps.
       InvokeRepeating("InvokeLight",1f,0.2f);
-		game_start_txt.text =("FIRST GO TO THE DRESSING SHOP AND HAVE SOME GREAT STYLE!").ToString();
+		game_start_txt.text = "FIRST GO TO THE DRESSING SHOP AND HAVE SOME GREAT STYLE!";
       Invoke("TextClose",8f);
 		// Set before Update can run, because Farming and SwitchPanels reach this object only
 		// through instance.
@@ -127,7 +127,7 @@ public class GamePlay : MonoBehaviour {
 
    public void stockclose()
    {
-      not_enough_stock.text =(string.Empty).ToString();
+      not_enough_stock.text = string.Empty;
    }
 
 	/// <summary>
@@ -136,7 +136,7 @@ public class GamePlay : MonoBehaviour {
 	public void Thurst()
 	{
 		PlayerPrefs.SetFloat("thurst",100);
-		not_enough_stock.text =("Ahhhhh! fresh").ToString();
+		not_enough_stock.text = "Ahhhhh! fresh";
       Invoke("stockclose",2);
 	}
 
@@ -160,7 +160,7 @@ public class GamePlay : MonoBehaviour {
          }
          else
          {
-            not_enough_stock.text = ("not enough stock").ToString();
+            not_enough_stock.text = "not enough stock";
             Invoke("stockclose",2);
          }
 		}
@@ -177,7 +177,7 @@ public class GamePlay : MonoBehaviour {
          }
          else
          {
-            not_enough_stock.text = ("not enough stock").ToString();
+            not_enough_stock.text = "not enough stock";
             Invoke("stockclose",2);
          }
 		}
@@ -194,7 +194,7 @@ public class GamePlay : MonoBehaviour {
          }
          else
          {
-            not_enough_stock.text = ("not enough stock").ToString();
+            not_enough_stock.text = "not enough stock";
             Invoke("stockclose",2);
          }
 		}
@@ -211,7 +211,7 @@ public class GamePlay : MonoBehaviour {
          }
          else
          {
-            not_enough_stock.text = ("not enough stock").ToString();
+            not_enough_stock.text = "not enough stock";
             Invoke("stockclose",2);
          }
 		}
@@ -245,17 +245,17 @@ public class GamePlay : MonoBehaviour {
                // Paints the message in the crop's colour. The colour stays until another message
                // sets it, so later warnings reuse it.
                not_enough_stock.color = new Color32(255,130,17,255);
-               not_enough_stock.text = ("1 pumpkIn seed added to farm").ToString();
+               not_enough_stock.text = "1 pumpkIn seed added to farm";
                Invoke("stockclose",3f);                     
             }
             else
             {
-              not_enough_stock.text = ("not enough space left").ToString();
+              not_enough_stock.text = "not enough space left";
             }
         }
         else
         {
-          not_enough_stock.text = ("not enough money").ToString();
+          not_enough_stock.text = "not enough money";
           Invoke("stockclose",2);
         }
 		}
@@ -272,17 +272,17 @@ public class GamePlay : MonoBehaviour {
 
                 PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins")-30);
                 not_enough_stock.color = new Color32(255,130,17,255);
-                not_enough_stock.text = ("1 watermelon seed added to farm").ToString();
+                not_enough_stock.text = "1 watermelon seed added to farm";
                 Invoke("stockclose",3f);          
             }
             else
             {
-              not_enough_stock.text = ("not enough space left").ToString();
+              not_enough_stock.text = "not enough space left";
             }
          }
          else
          {
-            not_enough_stock.text = ("not enough money").ToString();
+            not_enough_stock.text = "not enough money";
             Invoke("stockclose",2);
          }
 		}
@@ -299,17 +299,17 @@ public class GamePlay : MonoBehaviour {
 
                PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins")-40);
                not_enough_stock.color = new Color32(72,142,11,255);
-               not_enough_stock.text = ("1 cabbage seed added to farm").ToString();
+               not_enough_stock.text = "1 cabbage seed added to farm";
                Invoke("stockclose",3f);        
             }
             else
             {
-              not_enough_stock.text = ("not enough space left").ToString();
+              not_enough_stock.text = "not enough space left";
             }
          }
          else
          {
-            not_enough_stock.text = ("not enough money").ToString();
+            not_enough_stock.text = "not enough money";
             Invoke("stockclose",2);
          }
 		}
@@ -326,17 +326,17 @@ public class GamePlay : MonoBehaviour {
 
                PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins")-50);
                not_enough_stock.color = new Color32(224,87,18,255);
-               not_enough_stock.text = ("1 carrot seed added to farm").ToString();
+               not_enough_stock.text = "1 carrot seed added to farm";
                Invoke("stockclose",3f);
             }
             else
             {
-              not_enough_stock.text = ("not enough space left").ToString();
+              not_enough_stock.text = "not enough space left";
             }
          }
          else
          {
-            not_enough_stock.text = ("not enough money").ToString();
+            not_enough_stock.text = "not enough money";
             Invoke("stockclose",2);
          }
 		}
@@ -357,13 +357,13 @@ public class GamePlay : MonoBehaviour {
            PlayerPrefs.SetInt("pumpkin",PlayerPrefs.GetInt("pumpkin")-1);
            PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins")+25);
            not_enough_stock.color = new Color32(255,130,17,255);
-           not_enough_stock.text = ("1 pumpkIn sold").ToString();
+           not_enough_stock.text = "1 pumpkIn sold";
            Invoke("stockclose",2);
 
          }
          else
          {
-            not_enough_stock.text = ("not enough pumpkIns").ToString();
+            not_enough_stock.text = "not enough pumpkIns";
             Invoke("stockclose",2);
          }
 
@@ -375,12 +375,12 @@ public class GamePlay : MonoBehaviour {
            PlayerPrefs.SetInt("watermelon",PlayerPrefs.GetInt("watermelon")-1);
            PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins")+45);
            not_enough_stock.color = new Color32(120,150,92,255);
-           not_enough_stock.text = ("1 watermelon sold").ToString();
+           not_enough_stock.text = "1 watermelon sold";
            Invoke("stockclose",2);
          }
          else
          {
-            not_enough_stock.text = ("not enough watermelons").ToString();
+            not_enough_stock.text = "not enough watermelons";
             Invoke("stockclose",2);
          }
 
@@ -392,12 +392,12 @@ public class GamePlay : MonoBehaviour {
            PlayerPrefs.SetInt("cabbage",PlayerPrefs.GetInt("cabbage")-1);
            PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins")+50);
            not_enough_stock.color = new Color32(72,142,11,255);
-           not_enough_stock.text = ("1 cabbage sold").ToString();
+           not_enough_stock.text = "1 cabbage sold";
            Invoke("stockclose",2);
          }
          else
          {
-            not_enough_stock.text = ("not enough cabbages").ToString();
+            not_enough_stock.text = "not enough cabbages";
             Invoke("stockclose",2);
          }
 
@@ -409,12 +409,12 @@ public class GamePlay : MonoBehaviour {
            PlayerPrefs.SetInt("carrot",PlayerPrefs.GetInt("carrot")-1);
            PlayerPrefs.SetInt("coins",PlayerPrefs.GetInt("coins")+70);
            not_enough_stock.color = new Color32(224,87,18,255);
-           not_enough_stock.text = ("1 carrot sold").ToString();
+           not_enough_stock.text = "1 carrot sold";
            Invoke("stockclose",2);
          }
          else
          {
-            not_enough_stock.text = ("not enough carrots").ToString();
+            not_enough_stock.text = "not enough carrots";
             Invoke("stockclose",2);
          }
 
