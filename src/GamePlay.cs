@@ -145,9 +145,9 @@ public class GamePlay : MonoBehaviour {
 	/// carrot 70. The result is capped at 100, so eating a carrot at 80 health gives 100, not 150.
 	/// An unknown name changes nothing but still refreshes the labels.
 	/// </summary>
-	public void Eat(string a)
+	public void Eat(string vegetable)
 	{
-		if(a=="pumpkin")
+		if(vegetable=="pumpkin")
 		{
          if(PlayerPrefs.GetInt("pumpkin")>=1)
          {
@@ -164,7 +164,7 @@ public class GamePlay : MonoBehaviour {
             Invoke("stockclose",2);
          }
 		}
-		else if(a=="watermelon")
+		else if(vegetable=="watermelon")
 		{
          if(PlayerPrefs.GetInt("watermelon")>=1)
          {
@@ -181,7 +181,7 @@ public class GamePlay : MonoBehaviour {
             Invoke("stockclose",2);
          }
 		}
-		else if(a=="cabbage")
+		else if(vegetable=="cabbage")
 		{
          if(PlayerPrefs.GetInt("cabbage")>=1)
          {
@@ -198,7 +198,7 @@ public class GamePlay : MonoBehaviour {
             Invoke("stockclose",2);
          }
 		}
-		else if(a=="carrot")
+		else if(vegetable=="carrot")
 		{
          if(PlayerPrefs.GetInt("carrot")>=1)
          {
