@@ -65,7 +65,7 @@ public class energyBarValue: MonoBehaviour
     {
         if (lives != maxLives)
         {
-            nextlifetime.text = "" + GetTimeString(SecondsRemaining());
+            nextlifetime.text = GetTimeString(SecondsRemaining());
         }
     }
     public string GetTimeString(int timeTkn)

@@ -60,7 +60,7 @@ public class timer : MonoBehaviour {
             PlayerPrefs.SetInt("remainingtime", remainingtime);
 
             // Clamped at zero so a past target shows 00:00 instead of a negative time.
-            displaytime.text = "" + GetTimeString(Mathf.Max(0, PlayerPrefs.GetInt("remainingtime") - UnixTimestamp()));
+            displaytime.text = GetTimeString(Mathf.Max(0, PlayerPrefs.GetInt("remainingtime") - UnixTimestamp()));
 
         }
 
