@@ -156,8 +156,7 @@ public class energyBarValue: MonoBehaviour
     public int UnixTimestamp()
     {
         TimeSpan t = (DateTime.UtcNow - new DateTime(1970, 1, 1));
-        int timestamp = (int)Math.Truncate(t.TotalSeconds);
-        return timestamp;
+        return (int)Math.Truncate(t.TotalSeconds);
       
     }
     public int SecondsRemaining()
